@@ -9,6 +9,6 @@ namespace DxClientNET
     internal sealed class PmbGetClinic
     {
         [DllImport("PmBridge.dll", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern Int16 DxGetClinicStatusString(char[] statusArray);
+        public static extern Int16 DxGetClinicStatusString([Out] char[] statusArray);
     }
 }
