@@ -15,6 +15,6 @@ namespace DxClientNET
         /// The buffer must be allocated before the call and large enough for the native text.
         /// </summary>
         [DllImport("PmBridge.dll", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern Int16 DxGetImageDiagnose(int nImageNumber, [Out] char[] array);
+        public static extern Int16 DxGetImageDiagnose(int nImageNumber, [Out] char[] diagnoseArray);
     }
 }
